@@ -5,7 +5,7 @@ using UnityEngine;
 public class tk2dSprite : Component
 {
     public string spriteName;
-    public Color color = new Color(1, 1, 1, 1);
+    public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
 
     public void SetSprite(string name) => spriteName = name;
 }
