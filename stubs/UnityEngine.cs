@@ -114,7 +114,7 @@ public class Object
         return copy;
     }
 
-    public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
+    public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
     internal Object CloneFields() => (Object)MemberwiseClone();
 }
