@@ -14,7 +14,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex)
         {
             foreach (GameObject obj in Engine.objects.ToArray())
-                if (!obj.kept && obj.transform.parent == null) Object.Destroy(obj);
+                if (!obj.kept && obj.transform.parent == null) Object.DestroyImmediate(obj);
             layouts[sceneBuildIndex]();
         }
     }

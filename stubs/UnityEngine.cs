@@ -3,18 +3,21 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine;
 
 /// <summary>
 /// The frame loop: Start, FixedUpdate and Update by reflection, then coroutines, tweens and
-/// delayed destroys. An exception in one callback is logged and the frame goes on.
+/// destroys, which wait for the end of the frame. An exception in one callback is logged and the frame goes on.
 /// </summary>
 public static class Engine
 {
     public const float FrameTime = 1f / 60f;
     public static float time;
+    /// <summary>Physics steps a frame: more than one when the frame rate is low.</summary>
+    public static int fixedSteps = 1;
     public static readonly List<GameObject> objects = new List<GameObject>();
     class Routine { public MonoBehaviour owner; public IEnumerator body; public float resumeAt; }
     static readonly List<Routine> routines = new List<Routine>();
@@ -22,7 +25,8 @@ public static class Engine
 
     public static void Reset()
     {
-        foreach (GameObject obj in objects.ToArray()) Object.Destroy(obj);
+        foreach (GameObject obj in objects.ToArray()) Object.DestroyImmediate(obj);
+        fixedSteps = 1;
         routines.Clear();
         destroys.Clear();
         DG.Tweening.DOTween.KillAll();
@@ -33,7 +37,7 @@ public static class Engine
     {
         time += FrameTime;
         // Start runs once, before the first Update of a script whose object is active.
-        foreach (string callback in new[] { "Start", "FixedUpdate", "Update" })
+        foreach (string callback in new[] { "Start" }.Concat(Enumerable.Repeat("FixedUpdate", fixedSteps)).Append("Update"))
             foreach (GameObject obj in objects.ToArray())
                 foreach (Component c in obj.components.ToArray())
                     if (c is MonoBehaviour b && !b.destroyed && obj.activeInHierarchy && b.started == (callback != "Start"))
@@ -49,7 +53,7 @@ public static class Engine
             if (time >= d.at)
             {
                 destroys.Remove(d);
-                Object.Destroy(d.target);
+                Object.DestroyImmediate(d.target);
             }
         Input.pressed = false;
     }
@@ -90,17 +94,22 @@ public class Object
     public string name;
     internal bool destroyed;
 
+    /// <summary>The object goes at the end of the frame, or t seconds later.</summary>
     public static void Destroy(Object obj, float t = 0)
     {
+        if (obj != null) Engine.DestroyLater(obj, t);
+    }
+
+    public static void DestroyImmediate(Object obj)
+    {
         if (obj == null) return;
-        if (t > 0) { Engine.DestroyLater(obj, t); return; }
         obj.destroyed = true;
         if (obj is GameObject go)
         {
             Engine.objects.Remove(go);
             go.transform.parent = null;
             foreach (Component c in go.components) c.destroyed = true;
-            foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
+            foreach (Transform child in go.transform.children.ToArray()) DestroyImmediate(child.gameObject);
         }
         else if (obj is Component c)
             c.gameObject.components.Remove(c);

@@ -69,6 +69,17 @@ public class DecorateTests : HostTest
     }
 
     [Fact]
+    public void SeveralPhysicsStepsInOneFrameCountAStrokeOnce()
+    {
+        Run("load 2", "press DecoScene CreamLayer 1");
+        Engine.fixedSteps = 3;
+
+        Run("down 340 360", "up");
+
+        Assert.Equal(1, GameManager.Instance.CountRay);
+    }
+
+    [Fact]
     public void NextButtonShowsOnlyOnceAllThreeDecorationsArePicked()
     {
         Run("load 2", "press DecoScene CreamTime", "press DecoScene LipstickLayer 4", "press DecoScene Shades 1");
