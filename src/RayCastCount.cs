@@ -27,9 +27,9 @@ public class RayCastCount : MonoBehaviour {
                 if (hit.collider.tag== "Bee")
                 {
                     GameObject.Find("DecoScene").GetComponent<DecoScene>().CreamUiActive();
-                    // The collider is removed first so later raycasts this frame cannot hit the
-                    // same object again before Destroy takes effect.
-                    Destroy(hit.transform.gameObject.GetComponent<BoxCollider>());
+                    // The collider is removed at once, since Destroy waits for the end of the
+                    // frame and further physics steps this frame would count the same stroke again.
+                    DestroyImmediate(hit.transform.gameObject.GetComponent<BoxCollider>());
                     // Zero scale hides the hint hand without deactivating it.
                     GameObject.Find("hand").transform.localScale = new Vector3(0, 0, 0);
                     Debug.Log(GameManager.Instance.CountRay + "ray");
