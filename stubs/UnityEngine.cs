@@ -10,7 +10,8 @@ namespace UnityEngine;
 
 /// <summary>
 /// The frame loop: Start, FixedUpdate and Update by reflection, then coroutines, tweens and
-/// destroys, which wait for the end of the frame. An exception in one callback is logged and the frame goes on.
+/// destroys, which wait for the end of the frame. An exception in one callback is logged and the
+/// frame goes on.
 /// </summary>
 public static class Engine
 {
