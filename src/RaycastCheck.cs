@@ -36,14 +36,14 @@ public class RaycastCheck : MonoBehaviour
                 // screenPoint is never assigned, so z is 0 here; only x and y are used below.
                 offset = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 
-                GameObject abc = Instantiate(GameObject.Find("DepthMaskCream"), new Vector3(offset.x, offset.y, 0), Quaternion.identity);
+                GameObject creamMask = Instantiate(GameObject.Find("DepthMaskCream"), new Vector3(offset.x, offset.y, 0), Quaternion.identity);
 
                 GameObject.Find("CakeCream").GetComponent<tk2dSprite>().DOFade(1, 0f);
                 if (GameObject.Find("gelSqueez").GetComponent<AudioSource>().isPlaying == false)
                     GameObject.Find("gelSqueez").GetComponent<AudioSource>().Play();
                 // One copy is made per frame while held, so the count under this parent grows with
                 // hold time.
-                abc.transform.parent = RayCastObject.transform;
+                creamMask.transform.parent = RayCastObject.transform;
 
             }
         }
