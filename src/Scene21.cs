@@ -98,16 +98,16 @@ public class Scene21 : MonoBehaviour
     /// The three tweens are timed one after another by delays: up at 0 s, down at 0.5 s with the
     /// crack sound, back up at 1 s when the sprite changes.
     /// </summary>
-    public void EggIn(GameObject nameX)
+    public void EggIn(GameObject egg)
     {
-        Debug.Log("Egg:_"+nameX.name);
+        Debug.Log("Egg:_"+egg.name);
         // The iTween motion is stopped so it does not fight the DOTween moves below.
-        iTween.Stop(nameX);
-        nameX.transform.DOLocalMove(new Vector3(-3.245207f, 3.31f, 0), 0.5f);
-        nameX.transform.DOLocalMove(new Vector3(-3.245207f, 2.3f, 0), 0.5f).OnComplete(EggSound).SetDelay(.5f);
-        nameX.transform.DOLocalMove(new Vector3(-3.245207f, 3.09f, 0), 0.5f).OnComplete(delegate
+        iTween.Stop(egg);
+        egg.transform.DOLocalMove(new Vector3(-3.245207f, 3.31f, 0), 0.5f);
+        egg.transform.DOLocalMove(new Vector3(-3.245207f, 2.3f, 0), 0.5f).OnComplete(EggSound).SetDelay(.5f);
+        egg.transform.DOLocalMove(new Vector3(-3.245207f, 3.09f, 0), 0.5f).OnComplete(delegate
         {
-            ChangeSprite(nameX);
+            ChangeSprite(egg);
         }).SetDelay(1f);
     }
     void EggSound()
